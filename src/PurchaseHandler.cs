@@ -47,12 +47,32 @@ public class PurchaseHandler : MonoBehaviour {
             return;
         }
 
+        UpdateMainElements();
+        UpdateTankVisually(PlayerPrefs.HasKey("iCurTank") ? PlayerPrefs.GetInt("iCurTank") : 1);
+
         Invoke("LoadTheStore", 0.5f);
 
     }
 
     void Update()
     {
+        // cmd: count the miles driven (metres to miles) and unlock each tank whose id x 140 miles are reached
+        float nMiles = PlayerPrefs.GetFloat("nTotalMiles");
+        float nNewMiles = nMiles + GameManager.Instance.ActiveVehicleRigidbody.velocity.magnitude * Time.deltaTime / 1609.344f;
+        PlayerPrefs.SetFloat("nTotalMiles", nNewMiles);
+
+        for (int i = 2; i <= 7; i++)
+        {
+            if (nNewMiles >= i * 140)
+            {
+                PlayerPrefs.SetInt("TheTankPurchased_" + i, 1);
+            }
+        }
+
+        if (Mathf.FloorToInt(nNewMiles) != Mathf.FloorToInt(nMiles))
+        {
+            UpdateMainElements();
+        }
     }
 
     void LoadTheStore()
