@@ -61,16 +61,17 @@ public class PurchaseHandler : MonoBehaviour {
         float nNewMiles = nMiles + GameManager.Instance.ActiveVehicleRigidbody.velocity.magnitude * Time.deltaTime / 1609.344f;
         PlayerPrefs.SetFloat("nTotalMiles", nNewMiles);
 
-        for (int i = 2; i <= 7; i++)
-        {
-            if (nNewMiles >= i * 140)
-            {
-                PlayerPrefs.SetInt("TheTankPurchased_" + i, 1);
-            }
-        }
-
+        // cmd: each tank's miles are whole, so they can only be reached when the whole-mile figure changes
         if (Mathf.FloorToInt(nNewMiles) != Mathf.FloorToInt(nMiles))
         {
+            for (int i = 2; i <= 7; i++)
+            {
+                if (nNewMiles >= i * 140)
+                {
+                    PlayerPrefs.SetInt("TheTankPurchased_" + i, 1);
+                }
+            }
+
             UpdateMainElements();
         }
     }
