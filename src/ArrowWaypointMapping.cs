@@ -57,9 +57,9 @@ public class ArrowWaypointMapping : MonoBehaviour {
 
 		if(!HasRecentlyVisitedWaypoint(id) && !WaypointInfo.ContainsKey(distance))
 			WaypointInfo.Add(distance, id);
-		// Being within 50 units marks the waypoint as visited. The list is cut back to two
-		// entries, so only the latest visits are excluded from the arrow.
-		if(distance < 50 && !ReturnOnly){
+		// Being within 50 units marks the waypoint as visited, once per visit. The list is cut back
+		// to two entries, so only the latest visits are excluded from the arrow.
+		if(distance < 50 && !ReturnOnly && (LastVisitedWaypoints.Count == 0 || LastVisitedWaypoints[0] != id)){
 			LastVisitedWaypoints.Insert(0, id);
 			if(LastVisitedWaypoints.Count >= 3)
 				LastVisitedWaypoints.RemoveAt(2);

@@ -6,6 +6,7 @@ public class waterGravity : MonoBehaviour
 	public Rigidbody player;	
 	
 	private bool inWater;
+	private float drag, angularDrag;
 	void Awake()
 	{
 		playerLayer = LayerMask.NameToLayer("Player");
@@ -15,6 +16,8 @@ public class waterGravity : MonoBehaviour
 	}
 	void Start(){
 		player.angularVelocity = new Vector3(2, 2, 0);
+		drag = player.drag;
+		angularDrag = player.angularDrag;
 		
 	}
 	void OnTriggerEnter(Collider obj)
@@ -30,11 +33,12 @@ public class waterGravity : MonoBehaviour
 		//Is the object leaving us the player?
 		if(obj.gameObject.layer == playerLayer){
 			inWater = false;
+			player.drag = drag;
+			player.angularDrag = angularDrag;
 		}
 	}
 	void Update(){
-		// Drag is only raised here, never restored on exit, so the player keeps water drag after
-		// leaving.
+		// Drag is raised here while in water; OnTriggerExit restores the drag saved at Start.
 		if(inWater){
 			player.drag = 10;
 			player.angularDrag = 1.5f;

@@ -44,6 +44,9 @@ public class GameTests : SceneTest
 
 		Run("set " + Vehicle + " Transform.position 380,0,0", "frames 2");
 		Assert.Equal(new[] { 3, 0, 2 }, arrow.WaypointInfo.Values);
+		// Staying at the next waypoint still keeps the one before it out of the list.
+		Run("set " + Vehicle + " Transform.position 0,0,190", "frames 2");
+		Assert.Equal(new[] { 3, 2 }, arrow.WaypointInfo.Values);
 	}
 
 	[Fact]
@@ -80,6 +83,8 @@ public class GameTests : SceneTest
 		Assert.Equal(0, Get<Rigidbody>("/Player").drag);
 		Run("send /Water OnTriggerEnter /Player", "frames 1");
 		Assert.Equal((10f, 1.5f), (Get<Rigidbody>("/Player").drag, Get<Rigidbody>("/Player").angularDrag));
+		Run("send /Water OnTriggerExit /Player", "frames 1");
+		Assert.Equal((0f, 0f), (Get<Rigidbody>("/Player").drag, Get<Rigidbody>("/Player").angularDrag));
 	}
 
 	[Fact]
