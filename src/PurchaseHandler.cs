@@ -132,13 +132,13 @@ public class PurchaseHandler : MonoBehaviour {
             {
                 TankBtns[iSelectedTank - 1].transform.GetChild(0).GetComponent<Text>().text = "";
 
-                int iSelTnk = 1;
+                int iCurTank = 1;
                 if (PlayerPrefs.HasKey("iCurTank"))
                 {
-                    iSelTnk = PlayerPrefs.GetInt("iCurTank");
+                    iCurTank = PlayerPrefs.GetInt("iCurTank");
                 }
 
-                if (iSelTnk != iSelectedTank)
+                if (iCurTank != iSelectedTank)
                 {
                     PlayerPrefs.SetInt("iCurTank", iSelectedTank);
                     UpdateTankVisually(iSelectedTank);
@@ -248,7 +248,7 @@ public class PurchaseHandler : MonoBehaviour {
     }
 
 
-    public void UpdateTankVisually(int ii)
+    public void UpdateTankVisually(int iTankId)
     {
 
         GameObject gTankBase = GameObject.Find("/Vehicle (Tank 1-6)(Clone)");
@@ -257,15 +257,15 @@ public class PurchaseHandler : MonoBehaviour {
         for (int i=1;i<=7; i++)
         {
 
-            GameObject gTankBBody = gTankBody.transform.FindChild("CarBody" + i.ToString()).gameObject;
+            GameObject gCarBody = gTankBody.transform.FindChild("CarBody" + i.ToString()).gameObject;
 
-            if(i == ii)
+            if(i == iTankId)
             {
-                gTankBBody.SetActive(true);
+                gCarBody.SetActive(true);
             }
             else
             {
-                gTankBBody.SetActive(false);
+                gCarBody.SetActive(false);
             }
 
         }
