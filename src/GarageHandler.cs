@@ -61,22 +61,19 @@ public class GarageHandler : MonoBehaviour
             gPHandler.GetComponent<PurchaseHandler>().UpdateTankVisually(iSelectedTank);
             
             gPHandler.GetComponent<PurchaseHandler>().gMainCanvas.SetActive(true);
-            GameObject gUIRoot = gPHandler.GetComponent<PurchaseHandler>().gUIRoot; 
-            gUIRoot.SetActive(true);
+            gPHandler.GetComponent<PurchaseHandler>().gUIRoot.SetActive(true);
             
         } else if (sType == "BtnBack") {
             GameObject gPHandler = GameObject.Find("/PurchaseHandlerGO");
             gPHandler.GetComponent<PurchaseHandler>().gGarage.SetActive(false);
             
             gPHandler.GetComponent<PurchaseHandler>().gMainCanvas.SetActive(true);
-            GameObject gUIRoot = gPHandler.GetComponent<PurchaseHandler>().gUIRoot; 
-            gUIRoot.SetActive(true);
+            gPHandler.GetComponent<PurchaseHandler>().gUIRoot.SetActive(true);
             
         } else if (sType.Contains("BtnTank")) {
             // "BtnTank" is 7 characters, so "BtnTank3" gives 3. Only single-digit ids work, and a
             // non-digit makes int.Parse throw.
-            int iTankId = int.Parse(sType.Substring(7,1));
-            iSelectedTank = iTankId;
+            iSelectedTank = int.Parse(sType.Substring(7,1));
             UpdateTanks();
         }
     }
