@@ -32,13 +32,13 @@ public class ArrowWaypointMapping : MonoBehaviour {
 		// empty, so they are filled once and then kept.
 		if(ClosestCampInfo.Count <= 0){
 			for(int i=0; i<ArrowWaypoint.Count; i++){
-				float distance = Vector3.Distance((collectableManager.Instance.gameObject.transform.position),(ArrowWaypoint[i].position));
+				float distance = Vector3.Distance(collectableManager.Instance.transform.position, ArrowWaypoint[i].position);
 				SetClosestCampReturn(i, distance);
 			}
 		}
 
 		for(int i=0; i<ArrowWaypoint.Count; i++){
-			float distance = Vector3.Distance((collectableManager.Instance.playerVehicle.transform.position),(ArrowWaypoint[i].position));
+			float distance = Vector3.Distance(collectableManager.Instance.playerVehicle.transform.position, ArrowWaypoint[i].position);
 			SetClosestWaypoint(i, distance, ArrowWaypoint[i].name=="Waypoint_RO");
 		}
 
