@@ -25,7 +25,7 @@ public class FuelManager : MonoBehaviour {
 
 	void Update(){
 		Rigidbody Vehicle = GameManager.Instance.ActiveVehicleRigidbody;
-		if(GameManager.Instance.ActiveVehicleRigidbody == null)
+		if(Vehicle == null)
 			return;
 
 		// Only forward and sideways speed count; vertical motion is ignored and z becomes 0.
