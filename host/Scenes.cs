@@ -120,11 +120,11 @@ static class Scenes
 
 		// The NGUI examples.
 		GameObject uiCamera = Make("UI Camera");
-		uiCamera.layer = 5;
-		uiCamera.AddComponent<Camera>().cullingMask = 1 << 5;
+		uiCamera.layer = LayerMask.NameToLayer("UI");
+		uiCamera.AddComponent<Camera>().cullingMask = 1 << uiCamera.layer;
 		uiCamera.AddComponent<UICamera>();
 		GameObject window = Make("Window", null, true, 4);
-		window.layer = 5;
+		window.layer = uiCamera.layer;
 		window.AddComponent<WindowAutoYaw>();
 		Make("Spin").AddComponent<SpinWithMouse>();
 		Make("Pan").AddComponent<PanWithMouse>();
